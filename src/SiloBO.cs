@@ -1,0 +1,5 @@
+public class SiloBO {
+	public int Id;
+	public PublicENUMS.CropsType CropType;
+	public float Quantity;
+}
