@@ -98,7 +98,8 @@ public class SiloManager : MonoBehaviour
 
 			particle.enableEmission = false;
 			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.STOPGRAINSSOUND);
-			
+			// The trailer leaves carrying what its grain level shows.
+			collisionObject.transform.parent.GetComponent<GrainsManager> ().SetCarringAmount ();
 		}
 	}
 }

@@ -54,6 +54,8 @@ namespace UnityEngine
             a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
             a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 
+        public override string ToString() => string.Format("({0:F2}, {1:F2}, {2:F2}, {3:F2})", x, y, z, w);
+
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
             Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);

@@ -51,6 +51,10 @@ namespace UnityEngine
             return asset;
         }
 
+        /// <summary>Every object of that type, inactive ones too.</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type) =>
+            GameObject.all.Cast<Object>().Concat(GameObject.all.SelectMany(g => g.components)).Where(type.IsInstanceOfType).ToArray();
+
         /// <summary>Placeholders are not cached, so there is nothing to unload.</summary>
         public static void UnloadUnusedAssets() { }
     }
