@@ -97,6 +97,7 @@ public class ShopMenuStatus : MonoBehaviour {
             SetVehicle();
         } catch(Exception e){
             vehicleSpriteId--;
+            UserPrefs.currentVehicleSpriteId = vehicleSpriteId;
         }
     }
 
@@ -128,6 +129,7 @@ public class ShopMenuStatus : MonoBehaviour {
             SetVehicle();
         } catch(Exception e){
             vehicleSpriteId++;
+            UserPrefs.currentVehicleSpriteId = vehicleSpriteId;
         }
     }
 
@@ -190,6 +192,8 @@ public class ShopMenuStatus : MonoBehaviour {
     }
 
     private void SetVehicle (){
+        UserPrefs.currentVehicleId = vehicleId;
+        UserPrefs.currentVehicleSpriteId = vehicleSpriteId;
         MachineBO tempMachine = SingeltonBase<DataManager>.Instance.Machines[5- vehicleId];
         vehicleCapacity.text = (tempMachine.Capacity+vehicleSpriteId*0.5f*tempMachine.Capacity).ToString();
         vehicleEffiency.text = (tempMachine.DefaultEffiency+vehicleSpriteId*0.5f*tempMachine.DefaultEffiency).ToString();
