@@ -189,8 +189,7 @@ public class Levels
         Camera mapCamera = mapCameraObject.AddComponent<Camera>();
         mapCamera.enabled = false;
         mapPanel.AddComponent<MapCamera>().mapCamera = mapCamera;
-        foreach (Component panel in new Component[] { controlsPanel.GetComponent<MovePanel>(), steerPanel.GetComponent<MovePanel>(), mapPanel.GetComponent<MovePanel>() })
-            ((Behaviour)panel).enabled = false;
+        foreach (GameObject panel in new[] { controlsPanel, steerPanel, mapPanel }) panel.GetComponent<MovePanel>().enabled = false;
 
         HudMenuListnerNew Hud(string name, GameObject parent, bool active = true) => Button<HudMenuListnerNew>(name, parent, null, active).GetComponent<HudMenuListnerNew>();
         HudMenuListnerNew switchVehicle = Hud("btnSwitchVehicle", hud);
@@ -245,16 +244,15 @@ public class Levels
 
         Obj("EmptyBody", harvester);
         Obj("EmptyBody1", tractor);
-        MapHandler Indicator(string name, GameObject target, GameObject secondary)
+        void Indicator(GameObject indicator, GameObject target, GameObject secondary)
         {
-            MapHandler handler = (name == "MapCamera" ? mapCameraObject : Obj(name, new Vector3(0, 50, 0))).AddComponent<MapHandler>();
+            MapHandler handler = indicator.AddComponent<MapHandler>();
             handler.target = target.transform;
             handler.secondaryTarget = secondary.transform;
-            return handler;
         }
-        Indicator("PlayerIndicator", tractor, harvester);
-        Indicator("VehicleIndicator", harvester, tractor);
-        Indicator("MapCamera", tractor, harvester);
+        Indicator(Obj("PlayerIndicator", new Vector3(0, 50, 0)), tractor, harvester);
+        Indicator(Obj("VehicleIndicator", new Vector3(0, 50, 0)), harvester, tractor);
+        Indicator(mapCameraObject, tractor, harvester);
 
         GameObject mainCamera = Obj("Main Camera", null, "MainCamera");
         mainCamera.AddComponent<Camera>();

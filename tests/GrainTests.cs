@@ -7,13 +7,11 @@ public class GrainTests : GameTest
     static AudioSource Sound => GameManager.Instance.GetComponent<AudioSource>();
     GrainsManager Trailer => Get<GrainsManager>("Trailer");
 
-    void StartHarvester() => Run("click btnSwitchVehicle", "click btnActivateMachine", "press btnForward", "frames 5");
-
     [Fact]
     public void HarvestCutsCropsFillsHarvesterAndClearedFieldCreditsSilo()
     {
         Farm(2);
-        StartHarvester();
+        Run("click btnSwitchVehicle", "click btnActivateMachine", "press btnForward", "frames 5");
         for (int crop = 1; crop <= 4; crop++) Run("enter CornCrop" + crop + " Blade");
         Assert.Equal("080%", Text("progressLabel"));
         Trailer.carringAmount = 60;
