@@ -36,7 +36,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (awake && gameObject.activeInHierarchy) Call(value ? "OnEnable" : "OnDisable", false, null);
+                if (awake && gameObject.activeInHierarchy) Call(value ? "OnEnable" : "OnDisable", null);
             }
         }
 
@@ -47,23 +47,22 @@ namespace UnityEngine
             if (nowActive && !awake)
             {
                 awake = true;
-                Call("Awake", false, null);
+                Call("Awake", null);
                 if (destroyed) return;
             }
-            if (isEnabled) Call(nowActive ? "OnEnable" : "OnDisable", false, null);
+            if (isEnabled) Call(nowActive ? "OnEnable" : "OnDisable", null);
         }
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Calls the named method, private too, as the engine does; false when there is none.</summary>
-        internal bool Call(string methodName, bool hasValue, object value)
+        internal bool Call(string methodName, object value)
         {
             if (!methods.TryGetValue((GetType(), methodName), out MethodInfo method))
             {
                 for (Type type = GetType(); method == null && type != null; type = type.BaseType)
                     method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(m => m.Name == methodName && m.GetParameters().Length <= 1)
-                        .OrderBy(m => m.GetParameters().Length == (hasValue ? 1 : 0) ? 0 : 1).FirstOrDefault();
+                        .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
                 methods[(GetType(), methodName)] = method;
             }
             if (method == null) return false;
@@ -117,7 +116,7 @@ namespace UnityEngine
             foreach (Routine routine in routines.ToList())
                 if (isLive && routine.frame < Time.frameCount && routine.wakeTime <= Time.time) Resume(routine);
             foreach (var invoke in invokes.ToList())
-                if (isLive && invoke.time <= Time.time && invokes.Remove(invoke)) Call(invoke.name, false, null);
+                if (isLive && invoke.time <= Time.time && invokes.Remove(invoke)) Call(invoke.name, null);
         }
     }
 

@@ -71,14 +71,13 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-        public void SendMessage(string methodName) => Send(methodName, false, null);
-        public void SendMessage(string methodName, object value) => Send(methodName, true, value);
+        public void SendMessage(string methodName) => SendMessage(methodName, null);
 
-        void Send(string methodName, bool hasValue, object value)
+        public void SendMessage(string methodName, object value)
         {
             bool received = false;
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
-                received |= behaviour.Call(methodName, hasValue, value);
+                received |= behaviour.Call(methodName, value);
             if (!received) Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
         }
 

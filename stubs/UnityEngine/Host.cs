@@ -20,7 +20,7 @@ namespace UnityEngine
                 if (behaviour.isLive && !behaviour.started)
                 {
                     behaviour.started = true;
-                    behaviour.Call("Start", false, null);
+                    behaviour.Call("Start", null);
                 }
             if (Time.timeScale > 0) Run(behaviours, "FixedUpdate");
             Run(behaviours, "Update");
@@ -33,7 +33,7 @@ namespace UnityEngine
         static void Run(System.Collections.Generic.List<Behaviour> behaviours, string message)
         {
             foreach (Behaviour behaviour in behaviours)
-                if (behaviour.isLive && behaviour.started) behaviour.Call(message, false, null);
+                if (behaviour.isLive && behaviour.started) behaviour.Call(message, null);
         }
 
         /// <summary>Destroys every object, kept ones too, and resets time and input.</summary>
