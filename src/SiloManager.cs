@@ -68,7 +68,6 @@ public class SiloManager : MonoBehaviour
 				// Filling needs the flow started on entry. Once the else branch stops it, filling
 				// stays off until the trailer re-enters.
 				if (!grainsManager.IsFull (siloTakenOutGrainsQuantity) && siloQuantity > 0 && particle.enableEmission && siloTakenOutGrainsQuantity < siloQuantity) {
-					HudManager.tempQuantity = siloQuantity - siloTakenOutGrainsQuantity;
 					// For the first 4 seconds only the flow shows. After that each step adds
 					// 0.0001 to the level and 10 units taken.
 					if (timeSpentOnStay >= 4) {
@@ -76,6 +75,7 @@ public class SiloManager : MonoBehaviour
 						grainsManager.FillGrains (0.0001f);
 						siloTakenOutGrainsQuantity += 10;
 					}
+					HudManager.tempQuantity = siloQuantity - siloTakenOutGrainsQuantity;
 				} else {
 					// Taken units can pass the snapshot by up to one step of 10, so they are
 					// clamped and the snapshot cleared.
@@ -98,8 +98,10 @@ public class SiloManager : MonoBehaviour
 
 			particle.enableEmission = false;
 			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.STOPGRAINSSOUND);
-			// The trailer leaves carrying what its grain level shows.
-			collisionObject.transform.parent.GetComponent<GrainsManager> ().SetCarringAmount ();
+			// The trailer leaves carrying what it took, and the silo keeps the rest.
+			GrainsManager grainsManager = collisionObject.transform.parent.GetComponent<GrainsManager> ();
+			grainsManager.SetCarringAmount (grainsManager.carringAmount + siloTakenOutGrainsQuantity);
+			SingeltonBase<DataManager>.Instance.Silos [SingeltonBase<DataManager>.Instance.GetSiloIdOnCropType (cropType) - 1].Quantity -= siloTakenOutGrainsQuantity;
 		}
 	}
 }

@@ -79,8 +79,9 @@ public class TrailerDectection : MonoBehaviour
                 // 0 is out of range.
                 ob.carringCrop = DataManager.Instance.Fields[UserPrefs.currentField-1].CropType;
                 // Each frame moves 0.5 from the harvester's count while the trailer accepts the
-                // amount poured so far. Example: snapshot 10, current 7 gives IsFull(3).
-                if (RollBlade.cropsDestroyed > 0f&&!ob.IsFull(orignalCropsDestroyed - RollBlade.cropsDestroyed))
+                // amount poured so far, 20 a crop as on exit. Example: snapshot 10, current 7
+                // gives IsFull(60).
+                if (RollBlade.cropsDestroyed > 0f&&!ob.IsFull((orignalCropsDestroyed - RollBlade.cropsDestroyed) * 20))
                 {
                     RollBlade.isMachineFull = false;
                     // The pour rate is per frame, not scaled by Time.deltaTime, so it follows the
@@ -105,7 +106,7 @@ public class TrailerDectection : MonoBehaviour
                 {
                     // The harvester's count is zeroed only when the harvester is empty and the
                     // trailer is not full; a full trailer leaves the remainder in the harvester.
-                    if (!ob.IsFull(orignalCropsDestroyed - RollBlade.cropsDestroyed))
+                    if (!ob.IsFull((orignalCropsDestroyed - RollBlade.cropsDestroyed) * 20))
                         RollBlade.cropsDestroyed = 0f;
 
                     particle.enableEmission = false;

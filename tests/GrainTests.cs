@@ -58,31 +58,33 @@ public class GrainTests : GameTest
     }
 
     [Fact]
-    public void FullTrailerLeavesTheRestInTheHarvester()
+    public void FullTrailerStopsAtItsCapacityAndLeavesTheRestInTheHarvester()
     {
         Farm(2);
         RollBlade.cropsDestroyed = 20;
-        Trailer.carringAmount = 999;
-        Run("enter Liftable_Back PipeTrigger", "stay Liftable_Back PipeTrigger 10");
-        Assert.Equal(19f, RollBlade.cropsDestroyed);
+        Trailer.carringAmount = 990;
+        Run("enter Liftable_Back PipeTrigger", "stay Liftable_Back PipeTrigger 10", "exit Liftable_Back PipeTrigger");
+        Assert.Equal(19.5f, RollBlade.cropsDestroyed);
+        Assert.Equal(1000f, Trailer.carringAmount);
     }
 
     [Fact]
     public void SiloFillsTrailerAfterFourSecondsAndNotWithAnotherCrop()
     {
-        Data.Silos[0].Quantity = 500;
+        Data.Silos[0].Quantity = 100;
         Data.Silos[1].Quantity = 500;
         Run("click Dashboard/btnSell", "enter Liftable_Back WHEATSilo");
-        Assert.Equal("0500", Text("progressLabel"));
+        Assert.Equal("0100", Text("progressLabel"));
         Assert.Equal("GRAINSOUND", Sound.clip.name);
         Run("stay Liftable_Back WHEATSilo 190");
         Assert.False(Obj("Grains").renderer.enabled);
-        Run("stay Liftable_Back WHEATSilo 20");
+        Run("stay Liftable_Back WHEATSilo 30");
         Assert.True(Obj("Grains").renderer.enabled);
-        Assert.InRange(Get<SiloManager>("WHEATSilo").siloTakenOutGrainsQuantity, 100f, 120f);
-        Assert.InRange(int.Parse(Text("progressLabel")), 390, 410);
+        Assert.Equal(100f, Get<SiloManager>("WHEATSilo").siloTakenOutGrainsQuantity);
+        Assert.Equal("0000", Text("progressLabel"));
         Run("exit Liftable_Back WHEATSilo");
-        Assert.True(Trailer.carringAmount > 0f);
+        Assert.Equal(100f, Trailer.carringAmount);
+        Assert.Equal(0f, Data.Silos[0].Quantity);
         float level = Obj("Grains").transform.localScale.y;
         Run("enter Liftable_Back CANOLASilo", "stay Liftable_Back CANOLASilo 250");
         Assert.Equal(CropsType.WHEAT, Trailer.carringCrop);
