@@ -102,6 +102,7 @@ public class ShopMenuStatus : MonoBehaviour {
     }
 
     public void NextVehicleType (){
+        int shownSpriteId = vehicleSpriteId;
         vehicleId++;
         // Reset to the first colour because some types have only one sprite.
         vehicleSpriteId = 0;
@@ -113,6 +114,7 @@ public class ShopMenuStatus : MonoBehaviour {
             SetVehicle();
         } catch(Exception e){
             vehicleId--;
+            vehicleSpriteId = shownSpriteId;
         }
     }
 
@@ -134,6 +136,7 @@ public class ShopMenuStatus : MonoBehaviour {
     }
 
     public void PreviousVehicleType (){
+        int shownSpriteId = vehicleSpriteId;
         vehicleId--;
         vehicleSpriteId = 0;
         try {
@@ -144,6 +147,7 @@ public class ShopMenuStatus : MonoBehaviour {
             SetVehicle();
         } catch(Exception e){
             vehicleId++;
+            vehicleSpriteId = shownSpriteId;
         }
     }
 

@@ -103,8 +103,9 @@ public class MenusTests : GameTest
         Run("click shopBtn", "click btnPreviousMachine", "click btnPrevious");
         Assert.Equal("TRACTOR", Text("vehicleType"));
         Assert.Equal("Tractor-01", Get<UISprite>("vehicleSprite").spriteName);
-        Run("click btnNext", "click btnNext", "click btnNext");
+        Run("click btnNext", "click btnNext", "click btnNext", "click btnPreviousMachine", "click btnBuy");
         Assert.Equal("Tractor-03", Get<UISprite>("vehicleSprite").spriteName);
+        Assert.Equal(16000f, ConfirmationDailogStatus.price);
         for (int step = 0; step < 6; step++) Run("click btnNextMachine");
         Assert.Equal("CULTIVATOR", Text("vehicleType"));
         Assert.Equal("cultivator", Get<UISprite>("vehicleSprite").spriteName);
