@@ -56,7 +56,9 @@ public class HudMenuListnerNew : MonoBehaviour {
 		{
 			isMachineConnected=false;
 
-			// Passing true skips the map indicator switch during startup.
+			// Every farm level starts in the tractor; passing true skips the map indicator
+			// switch, which already points at the tractor.
+			isTractor=false;
 			SwithPlayer(true);
 			isForwardPressed=false ;
 			isBackPressed=false;

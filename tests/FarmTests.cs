@@ -74,6 +74,11 @@ public class FarmTests : GameTest
         Assert.Equal("Player", Obj("Tractor").tag);
         Assert.Equal(6, UserPrefs.currentMachineType);
         Assert.Same(Obj("Tractor").transform, Get<MapHandler>("PlayerIndicator").target);
+        // A later visit to the farm level starts in the tractor again.
+        Application.LoadLevel(Levels.Farm);
+        Run("frames 1");
+        Assert.Equal("Player", Obj("Tractor").tag);
+        Assert.Equal("MainBase", Obj("Harvester").tag);
     }
 
     [Fact]
