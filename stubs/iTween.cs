@@ -80,7 +80,7 @@ public class iTween : MonoBehaviour
     void Update()
     {
         elapsed += ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        float t = duration > 0 ? elapsed / duration : 1f;
+        float t = duration > 0 ? Math.Min(elapsed / duration, 1f) : 1f;
         Apply(t);
         if (t < 1f) return;
         Destroy(this);
