@@ -295,6 +295,7 @@ public class Levels
         wheels.WCWheelFR = Obj("WheelFR", new Vector3(1, 0, 2), tractor).AddComponent<WheelCollider>();
         wheels.wheelFL = wheels.WCWheelFL.transform;
         wheels.wheelFR = wheels.WCWheelFR.transform;
+        tractor.GetComponent<CarControl>().wheels = new[] { wheels.WCWheelFL, wheels.WCWheelFR };
         Obj("BodyT", tractor).AddComponent<Collider>();
 
         GameObject blade = Obj("Blade", new Vector3(0, 0, 4), Obj("Header", harvester));

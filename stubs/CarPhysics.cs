@@ -1,6 +1,7 @@
 // Stand-in for the vehicle physics package: CarMain holds the driver's inputs and hands them to a
-// car; the car drives its transform and rigidbody forward or back and turns while moving. No
-// wheels, suspension or collisions are simulated.
+// car; the car drives its transform and rigidbody forward or back, turns while moving, and turns
+// its wheel colliders' rpm with its speed. No suspension or collisions are simulated.
+using System;
 using UnityEngine;
 
 public class CarControl : MonoBehaviour
@@ -9,11 +10,14 @@ public class CarControl : MonoBehaviour
     public float turnSpeed = 45f;
     public float steerInput, throttleInput;
     public bool brakeInput;
+    public WheelCollider[] wheels = new WheelCollider[0];
+    public float wheelRadius = 0.5f;
 
     void FixedUpdate()
     {
-        if (rigidbody.isKinematic) return;
-        float speed = brakeInput ? 0f : Mathf.Clamp(throttleInput, -1f, 1f) * maxSpeed;
+        // A kinematic car stands still.
+        float speed = brakeInput || rigidbody.isKinematic ? 0f : Mathf.Clamp(throttleInput, -1f, 1f) * maxSpeed;
+        foreach (WheelCollider wheel in wheels) wheel.rpm = speed * 60f / (2f * (float)Math.PI * wheelRadius);
         transform.Rotate(0f, steerInput * turnSpeed * Time.deltaTime * speed / maxSpeed, 0f);
         rigidbody.velocity = transform.rotation * Vector3.forward * speed;
         transform.position = transform.position + rigidbody.velocity * Time.deltaTime;

@@ -11,11 +11,11 @@ public class CoreTests : GameTest
     public void FrontWheelsSpinByRpmAndVehicleGoesOnLevelComplete()
     {
         Farm(1);
-        Get<WheelCollider>("WheelFL").rpm = 60;
-        Run("press btnForward", "frames 1");
+        Run("press btnForward", "frames 2");
         Assert.Equal(1, Get<Wheels2Control>("Tractor").forward);
-        Assert.Equal(0.0628f, Obj("WheelFL").transform.localRotation.x, 3);
-        Assert.Equal(1f, Obj("WheelFR").transform.localRotation.w);
+        float rpm = Get<WheelCollider>("WheelFL").rpm;
+        Assert.True(rpm > 0f);
+        Assert.Equal(Quaternion.Euler(rpm * 6 * Time.deltaTime, 0, 0).x, Obj("WheelFL").transform.localRotation.x, 4);
         GameManager.Instance.ChangeState(LEVELCOMPLETE);
         Run("frames 1");
         Assert.Null(GameObject.Find("Tractor"));

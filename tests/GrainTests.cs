@@ -37,6 +37,9 @@ public class GrainTests : GameTest
         Run("release btnBackward", "press btnForward", "frames 5", "enter CornCrop1 Blade");
         Assert.Equal(1f, RollBlade.cropsDestroyed);
         Assert.True(Get<ParticleSystem>("Blade").enableEmission);
+        // A parked harvester stands still.
+        Run("click btnSwitchVehicle", "frames 1", "enter CornCrop2 Blade");
+        Assert.Equal(1f, RollBlade.cropsDestroyed);
     }
 
     [Fact]
