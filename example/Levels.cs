@@ -235,7 +235,7 @@ public class Levels
         Hud("okBtn", tutorial.textPanel);
         tutorial.firstInstructions = new[] { "Hitch the cultivator and plough the field", "Hitch the seed drill and sow the field", "Hitch the sprayer and spray the field", "Turn the blades on and drive through the crop" };
         tutorial.secondInstructions = new[] { "Plough every patch", "Sow every patch", "Spray every patch", "Bring the trailer beside the harvester" };
-        tutorial.screenShotPanel = Obj("screenShotPanel", hud, null, false);
+        tutorial.screenShotPanel = Obj("screenShotPanel", hud);
         tutorial.screenShotSprite = Sprite("picture", tutorial.screenShotPanel);
         Hud("okAnimationBtn", tutorial.screenShotPanel);
         tutorial.screenShotNames = new[] { "cultivate-shot", "sow-shot", "spray-shot", "harvest-shot" };

@@ -98,7 +98,7 @@ public class Session
                     Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                     Frame();
                     break;
-                case "show": return Show(Object(words[1]));
+                case "show": return Show(Object(string.Join(" ", words.Skip(1))));
                 default: return "error: unknown action " + action;
             }
             LoadPendingLevel();
@@ -129,6 +129,10 @@ public class Session
         if (button != null) text += " button=" + button.state + (button.normalSprite == "" ? "" : " normalSprite=" + button.normalSprite);
         Collider collider = gameObject.GetComponent<Collider>();
         if (collider != null) text += " collider=" + (collider.enabled ? "on" : "off");
+        Camera camera = gameObject.GetComponent<Camera>();
+        if (camera != null) text += string.Format(CultureInfo.InvariantCulture, " camera={0} size={1}", camera.enabled ? "on" : "off", camera.orthographicSize);
+        ParticleSystem particles = gameObject.GetComponent<ParticleSystem>();
+        if (particles != null) text += " emission=" + (particles.enableEmission ? "on" : "off");
         Renderer renderer = gameObject.GetComponent<Renderer>();
         if (renderer != null) text += " renderer=" + (renderer.enabled ? "on" : "off") + " scale=" + gameObject.transform.localScale.y.ToString("0.####", CultureInfo.InvariantCulture);
         return text;
