@@ -240,6 +240,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 				showHideBtn.SetActive(true);
 				mapPanel.GetComponent<MapCamera>().DisableCamera();
 				otherCameraBtn.SetActive(false);
+				Time.timeScale=1;
 				
 				this.gameObject.SetActive(false);
 				CameraTouchMovement.moveCamera=true;
@@ -376,7 +377,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 				mapCamera.rect= new Rect(-0.08f, 0.23f, 0.6f, 0.6f);
 				mapCamera.orthographicSize=350;
 				
-				// The enlarged 2x map pauses the game, and 1x resumes it.
+				// The enlarged 2x map pauses the game, and 1x or closing the map resumes it.
 				Time.timeScale=0;
 				
 				this.gameObject.SetActive(false);
@@ -462,7 +463,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 			
 			tractor.gameObject.tag="MainBase";
 			
-			GameObject.Find("EmptyBody1").tag=null;
+			GameObject.Find("EmptyBody1").tag="Untagged";
 			GameObject.Find("EmptyBody").tag="EmptyBody";
 			harvestor.gameObject.tag="Player";
 			// Machine type 5 is the harvester and 6 is the tractor.
@@ -500,7 +501,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 			
 			GameObject.Find("EmptyBody1").tag="EmptyBody";
 			UserPrefs.currentMachineType=6;
-			GameObject.Find("EmptyBody").tag=null;
+			GameObject.Find("EmptyBody").tag="Untagged";
 			harvestor.gameObject.tag="MainBase";
 			
 			harvestor.rigidbody.isKinematic=true;

@@ -51,7 +51,10 @@ public class FarmTests : GameTest
         Run("click btn2x");
         Assert.Equal(350f, Get<Camera>("MapCamera").orthographicSize);
         Assert.Equal(0f, Time.timeScale);
-        Run("click btn1x", "click btnHideMap");
+        Run("click btn1x");
+        Assert.Equal(1f, Time.timeScale);
+        // Closing the map at twice its size ends that pause too.
+        Run("click btn2x", "click btnHideMap");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Get<Camera>("MapCamera").enabled);
         Assert.True(CameraTouchMovement.moveCamera);
@@ -63,6 +66,7 @@ public class FarmTests : GameTest
         Farm(2);
         Run("click btnSwitchVehicle");
         Assert.Equal("Player", Obj("Harvester").tag);
+        Assert.Equal("Untagged", Obj("EmptyBody1").tag);
         Assert.Equal(5, UserPrefs.currentMachineType);
         Assert.True(Obj("Tractor").rigidbody.isKinematic);
         Assert.False(Obj("Harvester").rigidbody.isKinematic);
@@ -72,6 +76,7 @@ public class FarmTests : GameTest
         Assert.False(Obj("btnConnectMachine").activeSelf);
         Run("click btnSwitchVehicle");
         Assert.Equal("Player", Obj("Tractor").tag);
+        Assert.Equal("Untagged", Obj("EmptyBody").tag);
         Assert.Equal(6, UserPrefs.currentMachineType);
         Assert.Same(Obj("Tractor").transform, Get<MapHandler>("PlayerIndicator").target);
         // A later visit to the farm level starts in the tractor again.
