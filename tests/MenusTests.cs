@@ -139,7 +139,9 @@ public class MenusTests : GameTest
     {
         UserPrefs.unlockedVehicles[0] = new[] { true, true, true };
         UserPrefs.selectedVehicles[0] = 1;
-        Run("click shopBtn", "click btnNext", "click btnNextMachine", "click btnPreviousMachine", "click btnEquip");
+        Run("click shopBtn", "click btnPrevious", "click btnEquip");
+        Assert.Equal(0, UserPrefs.selectedVehicles[0]);
+        Run("click btnNext", "click btnEquip", "click btnNextMachine", "click btnPreviousMachine", "click btnEquip");
         Assert.Equal(0, UserPrefs.selectedVehicles[0]);
         Run("click btnNext", "click btnNext", "click btnNext", "click btnEquip");
         Assert.Equal(2, UserPrefs.selectedVehicles[0]);
