@@ -20,7 +20,8 @@ public class XpLabel : MonoBehaviour {
 		private void Update () {
 				if(oldCashValue != UserPrefs.totalXp){
 						// oldCashValue is updated at the start of the coroutine, so one change
-						// starts only one count.
+						// starts only one count; a count still running is stopped first.
+						StopAllCoroutines();
 						StartCoroutine(UpdateXpWithAnimation(true)); 
 				}
 

@@ -177,6 +177,12 @@ public class MenusTests : GameTest
         Assert.Equal("00001", Text("xpLabel"));
         Run("frames 2");
         Assert.Equal("00003", Text("xpLabel"));
+        // A drop while a count is running ends at the new total.
+        UserPrefs.totalXp = 100;
+        Run("frames 2");
+        UserPrefs.totalXp = 50;
+        Run("frames 60");
+        Assert.Equal("00050", Text("xpLabel"));
     }
 
     [Fact]

@@ -92,6 +92,7 @@ namespace UnityEngine
         readonly List<(string name, float time)> invokes = new List<(string, float)>();
 
         public void StartCoroutine(IEnumerator routine) => Resume(new Routine { body = routine });
+        public void StopAllCoroutines() => routines.Clear();
 
         void Resume(Routine routine)
         {
