@@ -189,7 +189,7 @@ public class HudManager : MonoBehaviour {
             // above the label keeps "000" and fuel stops draining.
             if (totalFuelDrained < 100)
             {
-                fuelLabel.text = string.Format("{0:000}%", (totalFuelDrained < 0) ? 0 : 100 - totalFuelDrained);
+                fuelLabel.text = string.Format("{0:000}%", (totalFuelDrained < 0) ? 100 : 100 - totalFuelDrained);
                 // Drains one unit of fuel per 60 seconds of game time, since deltaTime is in
                 // seconds.
                 SingeltonBase<DataManager>.Instance.GetPlayerMachineByType(PublicENUMS.MachineType.TRACTOR).CurrentFuel = SingeltonBase<DataManager>.Instance.GetPlayerMachineByType(PublicENUMS.MachineType.TRACTOR).CurrentFuel - (Time.deltaTime/60);        
@@ -211,7 +211,7 @@ public class HudManager : MonoBehaviour {
 
             if (totalFuelDrained < 100)
             {
-                fuelLabel.text = string.Format("{0:000}%", (totalFuelDrained < 0) ? 0 : 100 - totalFuelDrained);
+                fuelLabel.text = string.Format("{0:000}%", (totalFuelDrained < 0) ? 100 : 100 - totalFuelDrained);
                 SingeltonBase<DataManager>.Instance.GetPlayerMachineByType(PublicENUMS.MachineType.HARVESTER).CurrentFuel = SingeltonBase<DataManager>.Instance.GetPlayerMachineByType(PublicENUMS.MachineType.HARVESTER).CurrentFuel - (Time.deltaTime / 60); 
         
             }

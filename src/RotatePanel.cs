@@ -38,7 +38,8 @@ public class RotatePanel : MonoBehaviour {
 		iTween.RotateAdd (gameObject, iTween.Hash (
 				"amount", rotation,
 				"time", time,
-				"isLocal", isLocal
+				"isLocal", isLocal,
+				"ignoreTimeScale", ignoreTimeScale
 		));
 	}
 
@@ -47,6 +48,7 @@ public class RotatePanel : MonoBehaviour {
 				"amount", rotation*-1,
 				"time", time,
 				"isLocal", isLocal,
+				"ignoreTimeScale", ignoreTimeScale,
 				"onComplete","OnCompleteReverseAnimation"));
 	}
 

@@ -142,6 +142,9 @@ public class TrailerDectection : MonoBehaviour
             if (collisionObject.name.Equals("Liftable_Back"))
             {
                 harvestorPipe.GetComponent<RotatePanel>().enabled = false;
+                // A contact shorter than 0.5 s starts no grain sound, and the next one waits again.
+                StopAllCoroutines();
+                isParticlesEnabled = false;
 
                 GrainsManager ob = collisionObject.GetComponent<GrainsManager>();
 
