@@ -5,7 +5,7 @@ using UnityEngine;
 public class CameraAnimation : MonoBehaviour {
 
 		public Transform[] cameraPositions;
-		private int currrentPosition;
+		private int currentPosition;
 
 		private void Start ()
 		{
@@ -23,8 +23,8 @@ public class CameraAnimation : MonoBehaviour {
 		{
 				// The modulo wraps the index, so with 3 positions the targets run 1, 2, 0, 1 and
 				// so on.
-				currrentPosition ++;
-				iTween.MoveTo (gameObject, iTween.Hash ("position", cameraPositions [currrentPosition % cameraPositions.Length], "time", 60f, "ignoretimescale", true
+				currentPosition ++;
+				iTween.MoveTo (gameObject, iTween.Hash ("position", cameraPositions [currentPosition % cameraPositions.Length], "time", 60f, "ignoretimescale", true
 				,"easeType",iTween.EaseType.linear, "onComplete", "Animate"));
 
 		}

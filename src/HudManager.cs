@@ -15,10 +15,9 @@ public class HudManager : MonoBehaviour {
     public GameObject warning;
     public GameObject[] steerBtns;
     public static SiloBO currentSilo = null;
-    //This is used to show the qunatity on the CIloContrtolPnaleut when selling something to the silo. .
+    //The quantity left in the silo, shown on the progress label while the trailer is filled from it.
     public static float tempQuantity = 0.0f;
-    //Sets the status of calculatedsiloperstage
-    //true if used for calculating pesrctage and false when quanity to be displayed to the UI label.
+    //Set by the silo a trailer enters: while selling, the progress label then shows tempQuantity.
     public static bool calculateSiloPercentage = false;
     
 

@@ -27,7 +27,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 	/// Current button-steer value, kept within about -1..1 and shared by all instances; it ramps
 	/// while held and returns to zero on release.
 	/// </summary>
-	private static float stteringBtnPressedTime;
+	private static float buttonSteerValue;
 	
 	private static CarControl car;
 	
@@ -131,44 +131,44 @@ public class HudMenuListnerNew : MonoBehaviour {
 			// Each frame a held button moves the steer value by 0.04, so full lock from centre
 			// takes about 25 frames. The check runs before the step, so the value can overshoot
 			// the bound by one step, for example to -1.04.
-			if (isLeftPressed && stteringBtnPressedTime > -1)
+			if (isLeftPressed && buttonSteerValue > -1)
 			{
-				stteringBtnPressedTime	-= 0.04f;
+				buttonSteerValue	-= 0.04f;
 
-				CarMain.steerValue2 = stteringBtnPressedTime;
+				CarMain.steerValue2 = buttonSteerValue;
 				CarMain.SendInput(car, false, false);
 			}
-			else if (isRightPressed && stteringBtnPressedTime < 1)
+			else if (isRightPressed && buttonSteerValue < 1)
 			{
-				stteringBtnPressedTime	+= 0.04f;
+				buttonSteerValue	+= 0.04f;
 
-					CarMain.steerValue2 = stteringBtnPressedTime;
+					CarMain.steerValue2 = buttonSteerValue;
 				CarMain.SendInput(car, false, false);
 			}
 			else if (!isRightPressed && !isLeftPressed)
 			{
 				//straighten the wheels
-				if(stteringBtnPressedTime < 0)
+				if(buttonSteerValue < 0)
 				{
 					// Released steering returns to centre at 0.1 per frame, faster than it turns,
 					// and clamps at zero so it cannot swing past centre.
-					stteringBtnPressedTime += 0.1f ;
-					if(stteringBtnPressedTime >0)
+					buttonSteerValue += 0.1f ;
+					if(buttonSteerValue >0)
 					{
-						stteringBtnPressedTime =0;
+						buttonSteerValue =0;
 					}
 					
-						CarMain.steerValue2 = stteringBtnPressedTime;
+						CarMain.steerValue2 = buttonSteerValue;
 				CarMain.SendInput(car, false, false);
 				}
-				else if(stteringBtnPressedTime > 0 )
+				else if(buttonSteerValue > 0 )
 				{
-					stteringBtnPressedTime -= 0.1f ;
-					if(stteringBtnPressedTime <0)
+					buttonSteerValue -= 0.1f ;
+					if(buttonSteerValue <0)
 					{
-						stteringBtnPressedTime =0;
+						buttonSteerValue =0;
 					}
-						CarMain.steerValue2 = stteringBtnPressedTime;
+						CarMain.steerValue2 = buttonSteerValue;
 				CarMain.SendInput(car, false, false);
 				}
 				else

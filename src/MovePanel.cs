@@ -7,18 +7,18 @@ public class MovePanel : MonoBehaviour {
 	public Vector3 movement;
 	public float time = 0.5f;
 	public bool ignoreTimeScale = true;
-	private Vector3 orignalPosition;
+	private Vector3 originalPosition;
 
 	void Awake () {
-		orignalPosition = transform.localPosition;
+		originalPosition = transform.localPosition;
 	}
 
 	void OnEnable () {
-		Move (orignalPosition + movement);
+		Move (originalPosition + movement);
 	}
 
 	void OnDisable () {
-		Move (orignalPosition);
+		Move (originalPosition);
 	}
 
 	private void Move (Vector3 position) {

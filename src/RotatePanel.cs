@@ -8,7 +8,7 @@ public class RotatePanel : MonoBehaviour {
 	public Vector3 rotation;
 	public float time;
 	
-	private Quaternion orignalRotation;
+	private Quaternion originalRotation;
 	public bool isLocal = true;
 	public bool ignoreTimeScale = true;
 
@@ -24,7 +24,7 @@ public class RotatePanel : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		// Captured in Awake so it is stored before the first OnEnable rotates the panel.
-		orignalRotation = transform.localRotation;
+		originalRotation = transform.localRotation;
 	}
 	
 	// Update is called once per frame
@@ -34,7 +34,7 @@ public class RotatePanel : MonoBehaviour {
 
 	void Animate(){
 		// Resetting first keeps repeated enables from stacking rotations.
-		transform.localRotation = orignalRotation;
+		transform.localRotation = originalRotation;
 		iTween.RotateAdd (gameObject, iTween.Hash (
 				"amount", rotation,
 				"time", time,
@@ -54,7 +54,7 @@ public class RotatePanel : MonoBehaviour {
 
 	void OnCompleteReverseAnimation(){
 		// Snaps back exactly so small tween drift does not build up between openings.
-		transform.localRotation = orignalRotation;
+		transform.localRotation = originalRotation;
 	}
 	
 }

@@ -28,7 +28,7 @@ public class TrailerDectection : MonoBehaviour
     /// Snapshot of RollBlade.cropsDestroyed at entry; the snapshot minus the current value is how
     /// much has been poured during this contact.
     /// </summary>
-    private static float orignalCropsDestroyed = 0;
+    private static float originalCropsDestroyed = 0;
 
     // Use this for initialization
     void Start() {
@@ -53,7 +53,7 @@ public class TrailerDectection : MonoBehaviour
                 StartCoroutine(waitToEnableParticles());
                 timeSpentOnStay = 0f;
                 // Taken at entry so each contact measures only its own transfer.
-                orignalCropsDestroyed = RollBlade.cropsDestroyed;
+                originalCropsDestroyed = RollBlade.cropsDestroyed;
             }
         }
     }
@@ -72,16 +72,16 @@ public class TrailerDectection : MonoBehaviour
                 }
               
                 timeSpentOnStay += Time.deltaTime;
-                GrainsManager ob = collisionObject.GetComponent<GrainsManager>();
-                if (ob == null)
-                    ob = collisionObject.transform.parent.GetComponent<GrainsManager>();
+                GrainsManager grainsManager = collisionObject.GetComponent<GrainsManager>();
+                if (grainsManager == null)
+                    grainsManager = collisionObject.transform.parent.GetComponent<GrainsManager>();
                 // Fields is indexed from zero while currentField starts at 1, so a currentField of
                 // 0 is out of range.
-                ob.carringCrop = DataManager.Instance.Fields[UserPrefs.currentField-1].CropType;
+                grainsManager.carringCrop = DataManager.Instance.Fields[UserPrefs.currentField-1].CropType;
                 // Each frame moves 0.5 from the harvester's count while the trailer accepts the
                 // amount poured so far, 20 a crop as on exit. Example: snapshot 10, current 7
                 // gives IsFull(60).
-                if (RollBlade.cropsDestroyed > 0f&&!ob.IsFull((orignalCropsDestroyed - RollBlade.cropsDestroyed) * 20))
+                if (RollBlade.cropsDestroyed > 0f&&!grainsManager.IsFull((originalCropsDestroyed - RollBlade.cropsDestroyed) * 20))
                 {
                     RollBlade.isMachineFull = false;
                     // The pour rate is per frame, not scaled by Time.deltaTime, so it follows the
@@ -96,8 +96,8 @@ public class TrailerDectection : MonoBehaviour
                     // particles have begun.
                     if (timeSpentOnStay >= .6f)
                     {
-                        ob.EnableMeshRenderer();
-                        ob.FillGrains(.000025f);
+                        grainsManager.EnableMeshRenderer();
+                        grainsManager.FillGrains(.000025f);
                     }
 
 
@@ -106,7 +106,7 @@ public class TrailerDectection : MonoBehaviour
                 {
                     // The harvester's count is zeroed only when the harvester is empty and the
                     // trailer is not full; a full trailer leaves the remainder in the harvester.
-                    if (!ob.IsFull((orignalCropsDestroyed - RollBlade.cropsDestroyed) * 20))
+                    if (!grainsManager.IsFull((originalCropsDestroyed - RollBlade.cropsDestroyed) * 20))
                         RollBlade.cropsDestroyed = 0f;
 
                     particle.enableEmission = false;
@@ -146,17 +146,17 @@ public class TrailerDectection : MonoBehaviour
                 StopAllCoroutines();
                 isParticlesEnabled = false;
 
-                GrainsManager ob = collisionObject.GetComponent<GrainsManager>();
+                GrainsManager grainsManager = collisionObject.GetComponent<GrainsManager>();
 
-                if (ob == null)
-                    ob = collisionObject.transform.parent.GetComponent<GrainsManager>();
+                if (grainsManager == null)
+                    grainsManager = collisionObject.transform.parent.GetComponent<GrainsManager>();
 
                 particle.enableEmission = false;
 
                 GameManager.Instance.ChangeState(GameManager.SoundState.STOPGRAINSSOUND);
 
                 // Credits the poured amount times 20. Example: snapshot 10, current 4 adds 120.
-                ob.carringAmount += (orignalCropsDestroyed - RollBlade.cropsDestroyed) * 20;
+                grainsManager.carringAmount += (originalCropsDestroyed - RollBlade.cropsDestroyed) * 20;
                 TutorialHarvestorParkingIndicator.hideMe = true;
 
             }

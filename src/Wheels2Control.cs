@@ -29,7 +29,7 @@ public class Wheels2Control : MonoBehaviour
     int steerSpeed = 30;
     private bool isLevelFinished;
     private bool isParkingLotIndicator;
-    private Vector3 preCarPostion;
+    private Vector3 preCarPosition;
     private GameObject emptyBody;
     private bool isLevelFailOrComplete = false;
 

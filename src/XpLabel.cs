@@ -7,19 +7,19 @@ using System.Collections;
 public class XpLabel : MonoBehaviour {
 
 		private UILabel label;
-		private int oldCashValue;
+		private int oldXpValue;
 		private int addingFactor = 1;
 		// Use this for initialization
 		private void Start () {
 				label = GetComponent<UILabel>();
 				label.text = string.Format("{0:00000}",UserPrefs.totalXp);
-				oldCashValue = UserPrefs.totalXp;
+				oldXpValue = UserPrefs.totalXp;
 		}
 	
 		// Update is called once per frame
 		private void Update () {
-				if(oldCashValue != UserPrefs.totalXp){
-						// oldCashValue is updated at the start of the coroutine, so one change
+				if(oldXpValue != UserPrefs.totalXp){
+						// oldXpValue is updated at the start of the coroutine, so one change
 						// starts only one count; a count still running is stopped first.
 						StopAllCoroutines();
 						StartCoroutine(UpdateXpWithAnimation(true)); 
@@ -30,11 +30,11 @@ public class XpLabel : MonoBehaviour {
 		private IEnumerator UpdateXpWithAnimation(bool animate){
 				if(!animate){
 						label.text = string.Format("{0:00000}",UserPrefs.totalXp);
-						oldCashValue = UserPrefs.totalXp;
+						oldXpValue = UserPrefs.totalXp;
 				}else{
-						int from = oldCashValue;
+						int from = oldXpValue;
 						int to = UserPrefs.totalXp;
-						oldCashValue = UserPrefs.totalXp;
+						oldXpValue = UserPrefs.totalXp;
 			
 						// Steps by one toward the target, so 100 to 97 shows 99, 98, 97.
 						addingFactor = (to < from)?-1:1;
