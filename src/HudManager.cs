@@ -168,7 +168,7 @@ public class HudManager : MonoBehaviour {
         }
 
         //calculate the fuel
-        if (UserPrefs.currentMachineType == 6)
+        if (UserPrefs.currentMachineType == (int)PublicENUMS.MachineType.TRACTOR)
         {
             // Share of the default fuel already used, in percent, e.g. DefaultFuel 10 and
             // CurrentFuel 2.5 gives 75, shown as "025%" remaining.
@@ -194,7 +194,7 @@ public class HudManager : MonoBehaviour {
                 SingeltonBase<DataManager>.Instance.GetPlayerMachineByType(PublicENUMS.MachineType.TRACTOR).CurrentFuel = SingeltonBase<DataManager>.Instance.GetPlayerMachineByType(PublicENUMS.MachineType.TRACTOR).CurrentFuel - (Time.deltaTime/60);        
             }
         } 
-        else if (UserPrefs.currentMachineType == 5)
+        else if (UserPrefs.currentMachineType == (int)PublicENUMS.MachineType.HARVESTER)
         {
             // Same calculation as the tractor branch, using the harvester's default and current
             // fuel.
@@ -291,7 +291,7 @@ public class HudManager : MonoBehaviour {
 	}
 
 	public void setDamage(){
-		if (UserPrefs.currentMachineType == 6) {
+		if (UserPrefs.currentMachineType == (int)PublicENUMS.MachineType.TRACTOR) {
 			// Damage as a fraction from 0 to 1, e.g. DefaultHealth 200 and CurrentHealth 50 gives
 			// 0.75 fill.
 			var totalDamage = (SingeltonBase<DataManager>.Instance.GetMachineByType(PublicENUMS.MachineType.TRACTOR).DefaultHealth - SingeltonBase<DataManager>.Instance.GetPlayerMachineByType(PublicENUMS.MachineType.TRACTOR).CurrentHealth) / SingeltonBase<DataManager>.Instance.GetMachineByType(PublicENUMS.MachineType.TRACTOR).DefaultHealth;
@@ -310,7 +310,7 @@ public class HudManager : MonoBehaviour {
          if (totalDamage < 1) {
 				DamageBar.fillAmount = totalDamage;		
 			}
-		} else if (UserPrefs.currentMachineType == 5) {
+		} else if (UserPrefs.currentMachineType == (int)PublicENUMS.MachineType.HARVESTER) {
 			var totalDamage = (SingeltonBase<DataManager>.Instance.GetMachineByType(PublicENUMS.MachineType.HARVESTER).DefaultHealth - SingeltonBase<DataManager>.Instance.GetPlayerMachineByType(PublicENUMS.MachineType.HARVESTER).CurrentHealth) / SingeltonBase<DataManager>.Instance.GetMachineByType(PublicENUMS.MachineType.HARVESTER).DefaultHealth;
 			
                 if (totalDamage > .99) {

@@ -305,8 +305,8 @@ public class HudMenuListnerNew : MonoBehaviour {
 				transform.root.GetComponent<TutorialManager>().SwitchState(TutorialManager.TutorialState.NONE);
 
 				
-				// Machine type 5 is the harvester, which can run without an attached implement.
-				if(isMachineConnected || UserPrefs.currentMachineType==5)
+				// The harvester can run without an attached implement.
+				if(isMachineConnected || UserPrefs.currentMachineType==(int)MachineType.HARVESTER)
 				{
 							if(switchMachineAction)
 							{
@@ -316,7 +316,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 								gameObject.GetComponent<UIButton>().normalSprite="tool-p";
 								switchMachineAction=false;
 
-								if(UserPrefs.currentMachineType==5)
+								if(UserPrefs.currentMachineType==(int)MachineType.HARVESTER)
 								{
 									RollBlade.isHarvesterTurnedOn=true;
 								}
@@ -328,7 +328,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 								gameObject.GetComponent<UIButton>().normalSprite="tool-up";
 								switchMachineAction=true;
 
-								if(UserPrefs.currentMachineType==5)
+								if(UserPrefs.currentMachineType==(int)MachineType.HARVESTER)
 								{
 									RollBlade.isHarvesterTurnedOn=false;
 								}
@@ -466,8 +466,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 			GameObject.Find("EmptyBody1").tag="Untagged";
 			GameObject.Find("EmptyBody").tag="EmptyBody";
 			harvestor.gameObject.tag="Player";
-			// Machine type 5 is the harvester and 6 is the tractor.
-			UserPrefs.currentMachineType=5;
+			UserPrefs.currentMachineType=(int)MachineType.HARVESTER;
 			tractor.gameObject.rigidbody.isKinematic=true;
 			harvestor.rigidbody.isKinematic=false;
 			
@@ -500,7 +499,7 @@ public class HudMenuListnerNew : MonoBehaviour {
 			
 			
 			GameObject.Find("EmptyBody1").tag="EmptyBody";
-			UserPrefs.currentMachineType=6;
+			UserPrefs.currentMachineType=(int)MachineType.TRACTOR;
 			GameObject.Find("EmptyBody").tag="Untagged";
 			harvestor.gameObject.tag="MainBase";
 			

@@ -6,8 +6,8 @@ public class UserPrefs {
 	public static bool isHarvestActivity;
 	public static bool isSellingActivity;
 	public static int currentCameraControl = 1;
-	/// <summary>5 is the harvester, 6 the tractor.</summary>
-	public static int currentMachineType = 6;
+	/// <summary>The MachineType driven: HARVESTER or TRACTOR.</summary>
+	public static int currentMachineType = (int)PublicENUMS.MachineType.TRACTOR;
 	public static bool isTractorSelected;
 	public static bool isTilt;
 	public static int accelerometerFactor;
